@@ -14,12 +14,12 @@ namespace CurveResampling
     {
         public ResampleCurveComponent()
             : base(
-                StringTable.eE(),
-                StringTable.eE(),
-                StringTable.ee(),
+                StringTable.GetString0(),
+                StringTable.GetString0(),
+                StringTable.GetString1(),
                 ComponentIcons.QW,
-                new System.Guid(StringTable.eF()),
-                StringTable.ef(),
+                new System.Guid(StringTable.GetString5()),
+                StringTable.GetString2(),
                 null,
                 ComponentBase.ComponentCategory.qS
             )
@@ -27,40 +27,40 @@ namespace CurveResampling
 
         protected override void RegisterInputParams(GH_InputParamManager pManager)
         {
-            pManager.AddGenericParameter(StringTable.k(), StringTable.k(), StringTable.aH(), GH_ParamAccess.tree);
-            pManager.AddCurveParameter(StringTable.eG(), StringTable.eG(), StringTable.eg(), GH_ParamAccess.tree);
-            var start = pManager.AddNumberParameter(StringTable.eH(), StringTable.eH(), StringTable.eh(), GH_ParamAccess.tree);
+            pManager.AddGenericParameter(StringTable.GetString3(), StringTable.GetString3(), StringTable.GetString4(), GH_ParamAccess.tree);
+            pManager.AddCurveParameter(StringTable.GetString6(), StringTable.GetString6(), StringTable.GetString7(), GH_ParamAccess.tree);
+            var start = pManager.AddNumberParameter(StringTable.GetString8(), StringTable.GetString8(), StringTable.GetString9(), GH_ParamAccess.tree);
             pManager[start].Optional = true;
-            var end = pManager.AddNumberParameter(StringTable.eI(), StringTable.eI(), StringTable.ei(), GH_ParamAccess.tree);
+            var end = pManager.AddNumberParameter(StringTable.GetString10(), StringTable.GetString10(), StringTable.GetString11(), GH_ParamAccess.tree);
             pManager[end].Optional = true;
-            var roles = pManager.AddTextParameter(StringTable.eJ(), StringTable.eJ(), StringTable.ej(), GH_ParamAccess.tree);
+            var roles = pManager.AddTextParameter(StringTable.GetString12(), StringTable.GetString12(), StringTable.GetString13(), GH_ParamAccess.tree);
             pManager[roles].Optional = true;
         }
 
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)
         {
-            pManager.AddGenericParameter(StringTable.k(), StringTable.k(), StringTable.eK(), GH_ParamAccess.tree);
+            pManager.AddGenericParameter(StringTable.GetString3(), StringTable.GetString3(), StringTable.GetString14(), GH_ParamAccess.tree);
         }
 
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            if (!DA.GetDataTree<IGH_Goo>(StringTable.k(), out GH_Structure<IGH_Goo> inputTree))
+            if (!DA.GetDataTree<IGH_Goo>(StringTable.GetString3(), out GH_Structure<IGH_Goo> inputTree))
             {
-                AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.aO());
+                AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString15());
                 return;
             }
 
-            DA.GetDataTree<GH_Curve>(StringTable.eG(), out GH_Structure<GH_Curve> curveTree);
+            DA.GetDataTree<GH_Curve>(StringTable.GetString6(), out GH_Structure<GH_Curve> curveTree);
 
             GH_Structure<GH_Number> startTree = null;
-            DA.GetDataTree<GH_Number>(StringTable.eH(), out startTree);
+            DA.GetDataTree<GH_Number>(StringTable.GetString8(), out startTree);
             bool hasStartValues = startTree != null && startTree.DataCount > 0;
 
             GH_Structure<GH_Number> endTree = null;
-            DA.GetDataTree<GH_Number>(StringTable.eI(), out endTree);
+            DA.GetDataTree<GH_Number>(StringTable.GetString10(), out endTree);
 
             GH_Structure<GH_String> rolesTree = null;
-            DA.GetDataTree<GH_String>(StringTable.eJ(), out rolesTree);
+            DA.GetDataTree<GH_String>(StringTable.GetString12(), out rolesTree);
 
             // Branches are matched by the first path index only, so deeper path levels are merged.
             var pathIndices = new System.Collections.Generic.HashSet<int>(inputTree.Paths.Where(path => path.Indices.Length > 0).Select(path => path.Indices[0]));
@@ -74,14 +74,14 @@ namespace CurveResampling
                 {
                     if (path.Indices.Length != 0 && !pathIndices.Contains(path.Indices[0]))
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.ek());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString16());
                         return;
                     }
                 }
             }
             else if (!TreeValueReader.FindSingleBranchIndex(curveTree, 0, pathCount, out _))
             {
-                AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.eL());
+                AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString17());
                 return;
             }
 
@@ -116,34 +116,34 @@ namespace CurveResampling
                         continue;
                     if (baseData.a() == null || baseData.a().VertexCount < 2)
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.CD() + pathIndex + StringTable.el());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString18() + pathIndex + StringTable.GetString19());
                         return;
                     }
                     if (baseData.d() == null || baseData.d().Count != baseData.a().VertexCount)
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.eM() + pathIndex + StringTable.em());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString20() + pathIndex + StringTable.GetString21());
                         return;
                     }
                     if (baseData.H() != null && baseData.H().Count > 0 && baseData.H().Count != baseData.a().VertexCount)
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.eM() + pathIndex + StringTable.eN());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString20() + pathIndex + StringTable.GetString22());
                         return;
                     }
                     if (baseData.C() != null && baseData.C().Count > 0 && baseData.C().Count != baseData.a().VertexCount)
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.eM() + pathIndex + StringTable.en());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString20() + pathIndex + StringTable.GetString23());
                         return;
                     }
                     int segCount = Math.Max(0, baseData.a().VertexCount - 1);
                     if (baseData.l() != null && baseData.l().Count > 0 && baseData.l().Count != baseData.a().VertexCount)
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.eM() + pathIndex + StringTable.eO());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString20() + pathIndex + StringTable.GetString24());
                         return;
                     }
                     // Pressure is per segment, so its length is the vertex count minus 1.
                     if (baseData.J() != null && baseData.J().Count > 0 && baseData.J().Count != segCount)
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.eM() + pathIndex + StringTable.eo());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString20() + pathIndex + StringTable.GetString25());
                         return;
                     }
                     // The four angle lists are all-or-nothing. If any one of them is present, all
@@ -159,7 +159,7 @@ namespace CurveResampling
                             baseData.G() == null || baseData.G().Count != baseData.a().VertexCount ||
                             baseData.g() == null || baseData.g().Count != baseData.a().VertexCount)
                         {
-                            AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.eM() + pathIndex + StringTable.eP());
+                            AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString20() + pathIndex + StringTable.GetString26());
                             return;
                         }
                     }
@@ -188,7 +188,7 @@ namespace CurveResampling
                 {
                     if (!TreeValueReader.FindSingleBranchIndex(curveTree, pathIndex, pathCount, out int curveBranch))
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.eL());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString17());
                         return;
                     }
                     for (int p = 0; p < curveTree.PathCount; ++p)
@@ -208,12 +208,12 @@ namespace CurveResampling
                     int branchIndex = curveIndex;
                     if (!polyRhino.TryGetPolyline(out Rhino.Geometry.Polyline polyline))
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.ep() + pathIndex + StringTable.EQ() + branchIndex + StringTable.eQ());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString27() + pathIndex + StringTable.GetString28() + branchIndex + StringTable.GetString29());
                         return;
                     }
                     if (polyline.Count < 2)
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.ep() + pathIndex + StringTable.EQ() + branchIndex + StringTable.eq());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString27() + pathIndex + StringTable.GetString28() + branchIndex + StringTable.GetString30());
                         return;
                     }
                     bool closed = polyline.IsClosed;
@@ -235,7 +235,7 @@ namespace CurveResampling
                         !TreeValueReader.FindSingleBranchIndex(endTree, pathIndex, pathCount, out int endIndex) ||
                         !TreeValueReader.FindSingleBranchIndex(rolesTree, pathIndex, pathCount, out int rolesIndex))
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.eR());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString31());
                         return;
                     }
                     // One value applies to every vertex. Otherwise there must be exactly one value
@@ -243,24 +243,24 @@ namespace CurveResampling
                     var startVals = TreeValueReader.ReadNumberWithFallback(startTree, startIndex, branchIndex, curveCount, out bool startActive);
                     if (hasStartValues && !startActive)
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.er());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString32());
                         return;
                     }
                     if (startActive && startVals.Count != 1 && startVals.Count != origCount)
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.ep() + pathIndex + StringTable.EQ() + branchIndex + StringTable.eS() + origCount + StringTable.aB());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString27() + pathIndex + StringTable.GetString28() + branchIndex + StringTable.GetString33() + origCount + StringTable.GetString34());
                         return;
                     }
                     var endVals = TreeValueReader.ReadNumberWithFallback(endTree, endIndex, branchIndex, curveCount, out bool endActive);
                     if (endActive && endVals.Count != 1 && endVals.Count != origCount)
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.ep() + pathIndex + StringTable.EQ() + branchIndex + StringTable.es() + origCount + StringTable.aB());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString27() + pathIndex + StringTable.GetString28() + branchIndex + StringTable.GetString35() + origCount + StringTable.GetString34());
                         return;
                     }
                     var roleList = TreeValueReader.ReadNumberWithFallback(rolesTree, rolesIndex, branchIndex, curveCount, out bool roleActiveCurve);
                     if (roleActiveCurve && roleList.Count != 1 && roleList.Count != origCount)
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.ep() + pathIndex + StringTable.EQ() + branchIndex + StringTable.eT() + origCount + StringTable.aB());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString27() + pathIndex + StringTable.GetString28() + branchIndex + StringTable.GetString36() + origCount + StringTable.GetString34());
                         return;
                     }
 
@@ -291,7 +291,7 @@ namespace CurveResampling
                         }
                         else if (startList.Count != origCount)
                         {
-                            AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.ep() + pathIndex + StringTable.EQ() + branchIndex + StringTable.et() + startList.Count + StringTable.eU() + origCount + StringTable.Bf());
+                            AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString27() + pathIndex + StringTable.GetString28() + branchIndex + StringTable.GetString37() + startList.Count + StringTable.GetString38() + origCount + StringTable.GetString39());
                             return;
                         }
                     }
@@ -325,17 +325,17 @@ namespace CurveResampling
 
                     if (!baseHasHRef && endActive)
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.eM() + pathIndex + StringTable.eu());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString20() + pathIndex + StringTable.GetString40());
                         return;
                     }
                     if (!baseHasF && roleActiveCurve)
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.eM() + pathIndex + StringTable.eV());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString20() + pathIndex + StringTable.GetString41());
                         return;
                     }
                     if (baseData.d() == null || baseData.d().Count != baseRingVerts.Count)
                     {
-                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.ev());
+                        AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString42());
                         return;
                     }
                     var baseH = new List<double>(baseData.d());
@@ -520,7 +520,7 @@ namespace CurveResampling
                             // reached.
                             if (localH < 0.0)
                             {
-                                AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.ep() + pathIndex + StringTable.EQ() + branchIndex + StringTable.eW());
+                                AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString27() + pathIndex + StringTable.GetString28() + branchIndex + StringTable.GetString43());
                                 return;
                             }
                             // The volume is a circle area with the supplied value as diameter.
@@ -629,8 +629,8 @@ namespace CurveResampling
                 // mapped from -90..90 to 0..1.
                 foreach (var prof in baseList)
                 {
-                    var hvals = CurveLengthCalculator.A(prof.a());
-                    var fcolors = RangeRemapper.A(-90.0, 90.0, 0.0, 1.0, hvals.Item1);
+                    var hvals = App.Native.MeshUtilities.GeometryOps.ScorePolylineCurvature(prof.a());
+                    var fcolors = App.Native.MeshUtilities.A(-90.0, 90.0, 0.0, 1.0, hvals.Item1);
                     prof.i((List<double>)null);
                     prof.J((List<double>)null);
                     prof.I(fcolors);

@@ -21,42 +21,42 @@ namespace CurveResampling {
     private List<Polyline> previewPolylines = new List<Polyline>();
     private const string ProductionTeamFlag = "FF_RLP_ProductionTeam";
     public SliceMeshComponent ()
-      : base(StringTable.DJ(), StringTable.DJ(), StringTable.Dj(), global::a.ComponentIcons.Qu, new Guid(StringTable.DK()), StringTable.Dk(), null, ComponentCategory.qS) {
+      : base(StringTable.GetString44(), StringTable.GetString44(), StringTable.GetString45(), global::a.ComponentIcons.Qu, new Guid(StringTable.GetString51()), StringTable.GetString46(), null, ComponentCategory.qS) {
       this.qc = GH_Exposure.primary;
     }
 
     protected override void RegisterInputParams(GH_InputParamManager pManager) {
-      pManager.AddGenericParameter(StringTable.b(), StringTable.b(), StringTable.DL(), GH_ParamAccess.list);
-      int optionsIndex = pManager.AddGenericParameter(StringTable.Dl(), StringTable.Dl(), StringTable.DM(), GH_ParamAccess.list);
+      pManager.AddGenericParameter(StringTable.GetString47(), StringTable.GetString47(), StringTable.GetString48(), GH_ParamAccess.list);
+      int optionsIndex = pManager.AddGenericParameter(StringTable.GetString49(), StringTable.GetString49(), StringTable.GetString50(), GH_ParamAccess.list);
       pManager[optionsIndex].Optional = true;
     }
 
     protected override void RegisterOutputParams(GH_OutputParamManager pManager) {
-      pManager.AddGenericParameter(StringTable.Dm(), StringTable.Dm(), StringTable.DN(), GH_ParamAccess.list);
-      pManager.AddGenericParameter(StringTable.k(), StringTable.k(), StringTable.Dn(), GH_ParamAccess.tree);
+      pManager.AddGenericParameter(StringTable.GetString52(), StringTable.GetString52(), StringTable.GetString53(), GH_ParamAccess.list);
+      pManager.AddGenericParameter(StringTable.GetString3(), StringTable.GetString3(), StringTable.GetString54(), GH_ParamAccess.tree);
       // The diagnostic outputs exist only when this flag is set. SolveInstance writes to them by
       // index 2 to 7, so their order here must match those indices.
-      if (global::A.K.A().g().B(StringTable.DO())) {
-        pManager.AddGenericParameter(StringTable.Do(), StringTable.Do(), StringTable.DP(), GH_ParamAccess.tree);
-        pManager.AddCurveParameter(StringTable.Dp(), StringTable.Dp(), StringTable.DQ(), GH_ParamAccess.tree);
-        pManager.AddMeshParameter(StringTable.Dq(), StringTable.Dq(), StringTable.DR(), GH_ParamAccess.tree);
-        pManager.AddCurveParameter(StringTable.Dr(), StringTable.Dr(), StringTable.DS(), GH_ParamAccess.tree);
-        pManager.AddMeshParameter(StringTable.Ds(), StringTable.Ds(), StringTable.DT(), GH_ParamAccess.tree);
-        pManager.AddPointParameter(StringTable.Dt(), StringTable.Dt(), StringTable.DU(), GH_ParamAccess.tree);
+      if (global::A.K.A().g().B(ProductionTeamFlag)) {
+        pManager.AddGenericParameter(StringTable.GetString55(), StringTable.GetString55(), StringTable.GetString56(), GH_ParamAccess.tree);
+        pManager.AddCurveParameter(StringTable.GetString57(), StringTable.GetString57(), StringTable.GetString58(), GH_ParamAccess.tree);
+        pManager.AddMeshParameter(StringTable.GetString59(), StringTable.GetString59(), StringTable.GetString60(), GH_ParamAccess.tree);
+        pManager.AddCurveParameter(StringTable.GetString61(), StringTable.GetString61(), StringTable.GetString62(), GH_ParamAccess.tree);
+        pManager.AddMeshParameter(StringTable.GetString63(), StringTable.GetString63(), StringTable.GetString64(), GH_ParamAccess.tree);
+        pManager.AddPointParameter(StringTable.GetString65(), StringTable.GetString65(), StringTable.GetString66(), GH_ParamAccess.tree);
       }
     }
 
     protected override void SolveInstance(IGH_DataAccess DA) {
       // This must be the same flag that RegisterOutputParams checks. Otherwise the code would
       // write to outputs that were never registered.
-      bool debug = global::A.K.A().g().B(StringTable.DO());
+      bool debug = global::A.K.A().g().B(ProductionTeamFlag);
       List<global::a.am.a> sources = new List<global::a.am.a>();
-      if (!DA.GetDataList(StringTable.b(), sources) || sources.Count == 0) {
-        this.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.Du());
+      if (!DA.GetDataList(StringTable.GetString47(), sources) || sources.Count == 0) {
+        this.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString67());
         return;
       }
       List<global::a.am.C> optionsList = new List<global::a.am.C>();
-      DA.GetDataList(StringTable.Dl(), optionsList);
+      DA.GetDataList(StringTable.GetString49(), optionsList);
       GH_Structure<global::a.ax> sourceTree = new GH_Structure<global::a.ax>();
       GH_Structure<global::a.AnnotatedCurveGoo> curveTree = new GH_Structure<global::a.AnnotatedCurveGoo>();
       // The preview is rebuilt on every solve, so curves from an earlier run are never drawn.
@@ -83,7 +83,7 @@ namespace CurveResampling {
         GH_Path path = new GH_Path(index);
         global::a.am.a source = sources[index]?.aC();
         if (source is null) {
-          this.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, $"{StringTable.CD()}{index}{StringTable.bl()}");
+          this.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, $"{StringTable.GetString18()}{index}{StringTable.GetString68()}");
           continue;
         }
         global::a.am.C options;
@@ -96,7 +96,7 @@ namespace CurveResampling {
         } else if (optionsList.Count == sources.Count) {
           options = optionsList[index];
         } else {
-          this.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, $"{StringTable.DV()}{optionsList.Count}{StringTable.Dv()}{sources.Count}{StringTable.Bf()}");
+          this.AddRuntimeMessage(GH_RuntimeMessageLevel.Error, $"{StringTable.GetString69()}{optionsList.Count}{StringTable.GetString70()}{sources.Count}{StringTable.GetString39()}");
           return;
         }
         // Values are generated only when the source has none. Values that are already present are
@@ -104,7 +104,7 @@ namespace CurveResampling {
         if (source.j() is null || source.j().Count == 0) {
           global::a.aR.A(source, options);
         } else {
-          this.AddRuntimeMessage(GH_RuntimeMessageLevel.Blank, StringTable.DW());
+          this.AddRuntimeMessage(GH_RuntimeMessageLevel.Blank, StringTable.GetString71());
         }
         // The values are scaled by options.iN before resampling, so the resampled points are built
         // from the scaled values.
@@ -125,7 +125,7 @@ namespace CurveResampling {
         List<Vector3d> slicePoints = sliceResult.Item4;
         stopwatch.Stop();
         if (debug) {
-          Rhino.RhinoApp.WriteLine($"{StringTable.Dw()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.DX())}{StringTable.cw()}");
+          Rhino.RhinoApp.WriteLine($"{StringTable.GetString72()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.GetString73())}{StringTable.GetString74()}");
         }
         // Both tolerances passed to the cut come from the active document's absolute tolerance, so
         // results follow the document's units.
@@ -142,7 +142,7 @@ namespace CurveResampling {
           splitMesh = cutMesh;
           stopwatch.Stop();
           if (debug) {
-            Rhino.RhinoApp.WriteLine($"{StringTable.Dx()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.DX())}{StringTable.cw()}");
+            Rhino.RhinoApp.WriteLine($"{StringTable.GetString75()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.GetString73())}{StringTable.GetString74()}");
           }
           stopwatch.Restart();
           (DMesh3 regroupedMesh, List<DMesh3> regroupedPieces, List<List<int>> regroupedTriangles) = global::a.aR.A(splitMesh, cutGroups, cutParameters, sliceParameters);
@@ -151,7 +151,7 @@ namespace CurveResampling {
           groupTriangles = regroupedTriangles;
           stopwatch.Stop();
           if (debug) {
-            Rhino.RhinoApp.WriteLine($"{StringTable.DY()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.DX())}{StringTable.cw()}");
+            Rhino.RhinoApp.WriteLine($"{StringTable.GetString76()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.GetString73())}{StringTable.GetString74()}");
           }
         } else {
           // These are copies, so the source mesh itself is never the target of later edits.
@@ -169,14 +169,14 @@ namespace CurveResampling {
 
         stopwatch.Stop();
         if (debug) {
-          Rhino.RhinoApp.WriteLine($"{StringTable.Dy()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.DX())}{StringTable.cw()}");
+          Rhino.RhinoApp.WriteLine($"{StringTable.GetString77()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.GetString73())}{StringTable.GetString74()}");
         }
         stopwatch.Restart();
         List<global::a.am.F> faces = new List<global::a.am.F>();
         faces = global::a.aR.a(source, options);
         stopwatch.Stop();
         if (debug) {
-          Rhino.RhinoApp.WriteLine($"{StringTable.DZ()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.DX())}{StringTable.cw()}");
+          Rhino.RhinoApp.WriteLine($"{StringTable.GetString78()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.GetString73())}{StringTable.GetString74()}");
         }
         var intersectionCurves = new List<global::a.am.e>();
         stopwatch.Restart();
@@ -185,13 +185,13 @@ namespace CurveResampling {
         List<global::a.am.f> intersections = global::a.aR.A(faces, pieces, tolerance);
         stopwatch.Stop();
         if (debug) {
-          Rhino.RhinoApp.WriteLine($"{StringTable.Dz()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.DX())}{StringTable.cw()}");
+          Rhino.RhinoApp.WriteLine($"{StringTable.GetString79()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.GetString73())}{StringTable.GetString74()}");
         }
         stopwatch.Restart();
         List<global::a.am.f> mergedIntersections = global::a.aR.A(intersections, tolerance);
         stopwatch.Stop();
         if (debug) {
-          Rhino.RhinoApp.WriteLine($"{StringTable.dA()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.DX())}{StringTable.cw()}");
+          Rhino.RhinoApp.WriteLine($"{StringTable.GetString80()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.GetString73())}{StringTable.GetString74()}");
         }
         // The plain intersection curves come from the unmerged list, while the annotated curves
         // below use the merged list.
@@ -203,7 +203,7 @@ namespace CurveResampling {
         List<global::a.am.AnnotatedCurve> curves = global::a.aR.A(source, mergedIntersections, options);
         stopwatch.Stop();
         if (debug) {
-          Rhino.RhinoApp.WriteLine($"{StringTable.da()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.DX())}{StringTable.cw()}");
+          Rhino.RhinoApp.WriteLine($"{StringTable.GetString81()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.GetString73())}{StringTable.GetString74()}");
         }
         for (int curveIndex = 0; curveIndex < curves.Count; curveIndex++) {
           List<double> mappedB = new List<double>();
@@ -256,7 +256,7 @@ namespace CurveResampling {
           // An empty extension only raises a warning. The check below then skips the merge, and
           // the last curve stays as it was.
           if (endCurve.a() == null || endCurve.a().VertexCount == 0) {
-            this.AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, StringTable.dB());
+            this.AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, StringTable.GetString82());
           }
         }
         // The end extension is not output as a separate curve. It is appended to the last curve,
@@ -275,7 +275,7 @@ namespace CurveResampling {
           lastCurve.A(joinedPolyline);
           // Angles in the range -90..90 are mapped to 0..1. For example, -90 becomes 0, 0 becomes
           // 0.5 and 45 becomes 0.75.
-          lastCurve.I(global::a.RangeRemapper.A(-90, 90, 0, 1, lastCurve.I()));
+          lastCurve.I(App.Native.MeshUtilities.A(-90, 90, 0, 1, lastCurve.I()));
           lastCurve.d().AddRange(endCurve.d());
           lastCurve.b().AddRange(endCurve.b());
           lastCurve.l().AddRange(endCurve.l());
@@ -318,7 +318,7 @@ namespace CurveResampling {
             lastCurve.k().Add((mappedSlopes[segmentIndex] + mappedSlopes[segmentIndex + 1]) / 2.0);
           }
 
-          lastCurve.J(global::a.RangeRemapper.A(-90, 90, 0, 1, lastCurve.k()));
+          lastCurve.J(App.Native.MeshUtilities.A(-90, 90, 0, 1, lastCurve.k()));
         }
 
         // The start extension is output as its own first curve. The end extension stays merged
@@ -357,7 +357,7 @@ namespace CurveResampling {
       }
       // Outputs 0 and 1 are always set. They hold every processed source and its curves, branched
       // by source index.
-      DA.SetDataList(StringTable.Dm(), (System.Collections.IEnumerable)sourceTree);
+      DA.SetDataList(StringTable.GetString52(), (System.Collections.IEnumerable)sourceTree);
       DA.SetDataTree(1, (IGH_Structure)curveTree);
       if (debug) {
         DA.SetDataTree(2, (IGH_Structure)faceTree);

@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using Grasshopper.Kernel.Geometry;
 
 namespace CurveResampling
 {
