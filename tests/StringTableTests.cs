@@ -1,10 +1,10 @@
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
-
 using System;
 using System.Linq;
 using CurveResampling;
 using Grasshopper.Kernel;
 using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class StringTableTests
 {

@@ -14,33 +14,22 @@ namespace g4
         private readonly List<Vector3d> vertices = new List<Vector3d>();
         private readonly List<Index3i> triangles = new List<Index3i>();
         private readonly List<int> groups = new List<int>();
-        private readonly List<bool> live = new List<bool>();
         private readonly List<Index2i> edgeVertices = new List<Index2i>();
         private readonly List<Index2i> edgeTriangles = new List<Index2i>();
         private readonly Dictionary<(int, int), int> edgeLookup = new Dictionary<(int, int), int>();
 
         public DMesh3(bool bWantNormals = true, bool bWantColors = false, bool bWantUVs = false, bool bWantTriGroups = false) { }
 
-        /// <summary>A copy; with bCompact the removed triangles are left out of it.</summary>
+        /// <summary>A copy (nothing is ever removed from a mesh here, so every copy is compact).</summary>
         public DMesh3(DMesh3 copy, bool bCompact = false)
         {
-            foreach (Vector3d v in copy.vertices)
-                AppendVertex(v);
+            vertices.AddRange(copy.vertices);
             for (int t = 0; t < copy.triangles.Count; t++)
-            {
-                if (copy.live[t])
-                    AppendTriangle(copy.triangles[t], copy.groups[t]);
-                else if (!bCompact)
-                {
-                    triangles.Add(copy.triangles[t]);
-                    groups.Add(copy.groups[t]);
-                    live.Add(false);
-                }
-            }
+                AppendTriangle(copy.triangles[t], copy.groups[t]);
         }
 
         public int VertexCount => vertices.Count;
-        public int TriangleCount => live.Count(alive => alive);
+        public int TriangleCount => triangles.Count;
         public int EdgeCount => edgeVertices.Count;
         public int MaxVertexID => vertices.Count;
         public int MaxTriangleID => triangles.Count;
@@ -71,7 +60,6 @@ namespace g4
             int t = triangles.Count;
             triangles.Add(tv);
             groups.Add(gid);
-            live.Add(true);
             for (int i = 0; i < 3; i++)
             {
                 int u = corners[i], w = corners[(i + 1) % 3];
@@ -100,7 +88,7 @@ namespace g4
         public Index3i GetTriangle(int t) => triangles[t];
         public int GetTriangleGroup(int t) => groups[t];
         public bool IsVertex(int v) => v >= 0 && v < vertices.Count;
-        public bool IsTriangle(int t) => t >= 0 && t < triangles.Count && live[t];
+        public bool IsTriangle(int t) => t >= 0 && t < triangles.Count;
         public bool IsEdge(int e) => e >= 0 && e < edgeVertices.Count;
         public Index2i GetEdgeV(int e) => edgeVertices[e];
 
@@ -113,7 +101,7 @@ namespace g4
         public bool IsBoundaryEdge(int e) => edgeTriangles[e].b == InvalidID;
 
         public IEnumerable<int> VertexIndices() => Enumerable.Range(0, vertices.Count);
-        public IEnumerable<int> TriangleIndices() => Enumerable.Range(0, triangles.Count).Where(t => live[t]);
+        public IEnumerable<int> TriangleIndices() => Enumerable.Range(0, triangles.Count);
         public IEnumerable<int> EdgeIndices() => Enumerable.Range(0, edgeVertices.Count);
 
         public Vector3d GetTriNormal(int t)
