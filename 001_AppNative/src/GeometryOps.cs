@@ -36,7 +36,7 @@ public partial class MeshUtilities
                         // Offset output comes back as implicitly closed polygons; the first point
                         // is repeated only when the input contour is itself explicitly closed, so
                         // output rings keep the same closing convention as the input.
-                        if (b[0] != b[b.Count - 1] && path[0] == path[path.Count - 1])
+                        if (b[0] != b[b.Count - 1] && path[0][0] == path[0][path[0].Count - 1])
                         {
                             Clipper2Lib.Point64 pt = b[0];
                             b.Add(pt);
@@ -64,7 +64,7 @@ public partial class MeshUtilities
 
                     foreach (var b in buffer)
                     {
-                        if (b[0] != b[b.Count - 1] && path[0] == path[path.Count - 1])
+                        if (b[0] != b[b.Count - 1] && path[0][0] == path[0][path[0].Count - 1])
                         {
                             Clipper2Lib.Point64 pt = b[0];
                             b.Add(pt);
@@ -98,7 +98,7 @@ public partial class MeshUtilities
 
                     foreach (var b in buffer)
                     {
-                        if (b[0] != b[b.Count - 1] && path[0] == path[path.Count - 1])
+                        if (b[0] != b[b.Count - 1] && path[0][0] == path[0][path[0].Count - 1])
                         {
                             Clipper2Lib.PointD pt = b[0];
                             b.Add(pt);
@@ -121,7 +121,7 @@ public partial class MeshUtilities
 
                     foreach (var b in buffer)
                     {
-                        if (b[0] != b[b.Count - 1] && path[0] == path[path.Count - 1])
+                        if (b[0] != b[b.Count - 1] && path[0][0] == path[0][path[0].Count - 1])
                         {
                             Clipper2Lib.PointD pt = b[0];
                             b.Add(pt);
