@@ -45,6 +45,7 @@ public static class PolylineTools
     /// <summary>The measure that ranks parts: the total triangle area of the mesh.</summary>
     public static double a(DMesh3 mesh)
     {
+        // Reading: parts are ranked by surface area.
         double total = 0;
         foreach (int triangleId in mesh.TriangleIndices())
         {
