@@ -62,7 +62,7 @@ var simplified = MeshUtilities.GeometryOps.SimplifyPolyline(zigzag, 0.5, out boo
 Console.WriteLine($"SimplifyPolyline: {zigzag.VertexCount} vertices -> {simplified.Item1.VertexCount}, straight {straight}");
 Console.WriteLine($"ScorePolylineCurvature (flat path): {MeshUtilities.GeometryOps.ScorePolylineCurvature(new PolyLine3d(new[] { Vector3d.Zero, Vector3d.AxisX, 2 * Vector3d.AxisX })).smoothness}");
 var nested = Box(10, 10);
-var inner = Box(4, 4, 3);
+var inner = Box(6, 6, 2);
 var combined = new DMesh3(nested);
 int shift = combined.VertexCount;
 foreach (int v in inner.VertexIndices()) combined.AppendVertex(inner.GetVertex(v));
