@@ -11,18 +11,96 @@ namespace a
         /// <summary>Turns per-triangle values into per-vertex values: the mean over each vertex's triangles.</summary>
         public static List<double> a(DMesh3 mesh, List<double> triangleValues)
         {
-            throw new NotImplementedException();
+            var sums = new double[mesh.MaxVertexID];
+            var counts = new int[mesh.MaxVertexID];
+            int order = 0;
+            foreach (int triangle in mesh.TriangleIndices())
+            {
+                Index3i corners = mesh.GetTriangle(triangle);
+                foreach (int vertex in new[] { corners.a, corners.b, corners.c })
+                {
+                    sums[vertex] += triangleValues[order];
+                    counts[vertex]++;
+                }
+                order++;
+            }
+            return sums.Select((sum, vertex) => counts[vertex] > 0 ? sum / counts[vertex] : 0.0).ToList();
         }
 
         public static class B
         {
             /// <summary>
             /// Resamples per-vertex (or per-triangle) mesh values onto the curve's vertices, one
-            /// value per curve vertex; no values give an empty list.
+            /// value per curve vertex; no values give an empty list. Per-vertex values are
+            /// interpolated at the nearest point of the nearest triangle, per-triangle values are
+            /// taken from it; Item2 holds that triangle for each curve vertex. curveB is not needed.
             /// </summary>
             public static (List<double>, List<int>) A(DMesh3 mesh, List<double> values, PolyLine3d curve, List<double> curveB)
             {
-                throw new NotImplementedException();
+                var resampled = new List<double>();
+                var nearestTriangles = new List<int>();
+                if (values == null || values.Count == 0)
+                    return (resampled, nearestTriangles);
+                bool perVertex = values.Count == mesh.VertexCount;
+                List<int> triangles = mesh.TriangleIndices().ToList();
+                foreach (Vector3d point in curve)
+                {
+                    int nearest = 0;
+                    Vector3d nearestWeights = Vector3d.Zero;
+                    double nearestDistance = double.MaxValue;
+                    for (int order = 0; order < triangles.Count; order++)
+                    {
+                        Index3i corners = mesh.GetTriangle(triangles[order]);
+                        Vector3d a = mesh.GetVertex(corners.a), b = mesh.GetVertex(corners.b), c = mesh.GetVertex(corners.c);
+                        Vector3d weights = NearestWeights(a, b, c, point);
+                        double distance = (weights.x * a + weights.y * b + weights.z * c - point).Length;
+                        if (distance < nearestDistance)
+                        {
+                            nearest = order;
+                            nearestWeights = weights;
+                            nearestDistance = distance;
+                        }
+                    }
+                    Index3i nearestCorners = mesh.GetTriangle(triangles[nearest]);
+                    resampled.Add(perVertex
+                        ? nearestWeights.x * values[nearestCorners.a] + nearestWeights.y * values[nearestCorners.b] + nearestWeights.z * values[nearestCorners.c]
+                        : values[nearest]);
+                    nearestTriangles.Add(triangles[nearest]);
+                }
+                return (resampled, nearestTriangles);
+            }
+
+            /// <summary>The barycentric weights (of a, b, c) of the triangle's point nearest p.</summary>
+            private static Vector3d NearestWeights(Vector3d a, Vector3d b, Vector3d c, Vector3d p)
+            {
+                Vector3d ab = b - a, ac = c - a, ap = p - a;
+                double abab = ab.Dot(ab), abac = ab.Dot(ac), acac = ac.Dot(ac), apab = ap.Dot(ab), apac = ap.Dot(ac);
+                double determinant = abab * acac - abac * abac;
+                if (determinant > 0)
+                {
+                    double v = (acac * apab - abac * apac) / determinant, w = (abab * apac - abac * apab) / determinant;
+                    if (v >= 0 && w >= 0 && v + w <= 1)
+                        return new Vector3d(1 - v - w, v, w);
+                }
+                // Outside the triangle the nearest point lies on one of its edges.
+                Vector3d[] corners = { a, b, c };
+                Vector3d best = Vector3d.Zero;
+                double bestDistance = double.MaxValue;
+                for (int i = 0; i < 3; i++)
+                {
+                    Vector3d start = corners[i], edge = corners[(i + 1) % 3] - start;
+                    double t = edge.LengthSquared > 0 ? Math.Clamp((p - start).Dot(edge) / edge.LengthSquared, 0, 1) : 0;
+                    double distance = (start + t * edge - p).Length;
+                    if (distance < bestDistance)
+                    {
+                        bestDistance = distance;
+                        var weights = new double[3];
+                        weights[i] = 1 - t;
+                        weights[(i + 1) % 3] = t;
+                        best = new Vector3d(weights[0], weights[1], weights[2]);
+                    }
+                }
+                return best;
             }
 
             /// <summary>The value once per vertex of the polyline.</summary>
@@ -48,39 +126,5 @@ namespace a
             }
             return target;
         }
-    }
-
-    public static class aH
-    {
-        public static (List<Vector3d>, List<Vector3d>) A(DMesh3 mesh, List<double> values, bool flag)
-        {
-            throw new NotImplementedException();
-        }
-    }
-
-    /// <summary>The slicing steps, in the order SliceMeshComponent runs them.</summary>
-    public static class aR
-    {
-        public static void A(am.a source, am.C options) => throw new NotImplementedException();
-
-        public static (List<am.e>, List<List<am.d>>, List<double>, List<Vector3d>) A(am.a source, am.C options, DMeshAABBTree3 tree) => throw new NotImplementedException();
-
-        public static (DMesh3, List<double>, List<List<int>>) A(DMesh3 mesh, List<List<am.d>> groups, List<double> values, List<double> levels, double tolerance, double snapTolerance) => throw new NotImplementedException();
-
-        public static (DMesh3, List<DMesh3>, List<List<int>>) A(DMesh3 mesh, List<List<int>> groups, List<double> values, List<double> levels) => throw new NotImplementedException();
-
-        public static List<am.F> a(am.a source, am.C options) => throw new NotImplementedException();
-
-        public static List<am.f> A(List<am.F> faces, List<DMesh3> pieces, double tolerance) => throw new NotImplementedException();
-
-        public static List<am.f> A(List<am.f> intersections, double tolerance) => throw new NotImplementedException();
-
-        public static List<am.e> A(List<am.f> intersections) => throw new NotImplementedException();
-
-        public static List<am.AnnotatedCurve> A(am.a source, List<am.f> intersections, am.C options) => throw new NotImplementedException();
-
-        public static am.AnnotatedCurve A(am.AnnotatedCurve first) => throw new NotImplementedException();
-
-        public static am.AnnotatedCurve A(am.a source, am.AnnotatedCurve last) => throw new NotImplementedException();
     }
 }
