@@ -30,9 +30,7 @@ namespace g4
 
         public int VertexCount => vertices.Count;
         public int TriangleCount => triangles.Count;
-        public int EdgeCount => edgeVertices.Count;
         public int MaxVertexID => vertices.Count;
-        public int MaxTriangleID => triangles.Count;
 
         public int AppendVertex(Vector3d v)
         {
@@ -171,7 +169,6 @@ namespace g4
         }
 
         public List<Component> Components { get; } = new List<Component>();
-        public int Count => Components.Count;
 
         public void FindConnectedT()
         {

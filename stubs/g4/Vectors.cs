@@ -34,7 +34,6 @@ namespace g4
         public double Dot(Vector3d v) => x * v.x + y * v.y + z * v.z;
         public static double Dot(Vector3d a, Vector3d b) => a.Dot(b);
         public Vector3d Cross(Vector3d v) => new Vector3d(y * v.z - z * v.y, z * v.x - x * v.z, x * v.y - y * v.x);
-        public double Distance(Vector3d v) => (this - v).Length;
 
         /// <summary>The angle between two vectors in degrees, 0..180.</summary>
         public static double AngleD(Vector3d a, Vector3d b)
@@ -136,10 +135,10 @@ namespace g4
             Closed = closed;
         }
 
-        public bool Closed { get; set; }
+        public bool Closed { get; }
         public int VertexCount => vertices.Count;
         public int SegmentCount => Closed ? vertices.Count : Math.Max(0, vertices.Count - 1);
-        public Vector3d this[int i] { get => vertices[i]; set => vertices[i] = value; }
+        public Vector3d this[int i] => vertices[i];
         public IReadOnlyList<Vector3d> Vertices => vertices.AsReadOnly();
 
         public Vector3d GetVertex(int i) => vertices[i];
