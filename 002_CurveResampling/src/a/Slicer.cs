@@ -155,10 +155,9 @@ namespace a
             var bands = Enumerable.Range(0, levels.Count + 1).Select(_ => new List<int>()).ToList();
             foreach (int triangle in mesh.TriangleIndices())
             {
-                Index3i corners = mesh.GetTriangle(triangle);
-                double lowest = Math.Min(values[corners.a], Math.Min(values[corners.b], values[corners.c]));
+                double lowest = Lowest(mesh, values, triangle);
                 int band = levels.Count(level => level <= lowest);
-                bands[band].Add(regrouped.AppendTriangle(corners, band));
+                bands[band].Add(regrouped.AppendTriangle(mesh.GetTriangle(triangle), band));
             }
             List<List<int>> filled = bands.Where(band => band.Count > 0).ToList();
             return (regrouped, filled.Select(band => new DSubmesh3(regrouped, band).SubMesh).ToList(), filled);

@@ -22,13 +22,14 @@ namespace a.am
             {
                 string[] parts = (role ?? string.Empty).Split(new[] { ',', ';', ' ', '\t' }, System.StringSplitOptions.RemoveEmptyEntries);
                 var numbers = new double[4];
-                if (parts.Length != 4 || !System.Array.TrueForAll(parts, part => double.TryParse(part, NumberStyles.Float, CultureInfo.InvariantCulture, out _)))
+                bool valid = parts.Length == 4;
+                for (int i = 0; valid && i < 4; i++)
+                    valid = double.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[i]);
+                if (!valid)
                 {
                     error = StringTable.GetString83();
                     return false;
                 }
-                for (int i = 0; i < 4; i++)
-                    numbers[i] = double.Parse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture);
                 fronts.Add(numbers[0]);
                 sides.Add(numbers[1]);
                 plies.Add(numbers[2]);
