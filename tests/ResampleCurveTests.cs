@@ -105,6 +105,23 @@ public class ResampleCurveTests
     }
 
     [Fact]
+    public void ADetourFromTheSeamOfAClosedBaseAppendsItsPressureEntriesAtTheEnd()
+    {
+        // Off the origin, the seam's degenerate closing segment is the nearest one.
+        var seam = new Vector3d(0.1, 0.2, 0);
+        AnnotatedCurve square = Square();
+        square.A(new PolyLine3d(square.a().Vertices.Select(vertex => vertex + seam)));
+        square.H(new List<double> { 6, 7, 8, 9 });
+        Point3d[] fromSeam = { new Point3d(0.1, 0.2, 0), new Point3d(-1, -1, 0), new Point3d(-2, 0, 0) };
+
+        AnnotatedCurve curve = Result(Resampler(square, new[] { fromSeam }));
+
+        Assert.Equal(12, curve.a().VertexCount);
+        Assert.Equal(new Vector3d(-1, -1, 0), curve.a()[7]);
+        Assert.Equal(new double[] { 6, 7, 8, 9, 6, 0, 0, 0, 0, 0, 0 }, curve.J());
+    }
+
+    [Fact]
     public void EachErrorPathStopsTheSolveWithoutOutput()
     {
         var cases = new[]

@@ -94,6 +94,16 @@ namespace CurveResampling.Tests
         }
 
         [Fact]
+        public void AMeshBelowOneLayerKeepsItsSourceWithNoCurvesOrExtensions()
+        {
+            SliceMeshComponent component = Solve(new[] { new a.am.a(Box(4, 0.5, 1)) }, new a.am.C { il = true, iM = true });
+
+            Assert.Equal(1, component.Params.Output[0].Data.DataCount);
+            Assert.Empty(Curves(component, 0));
+            Assert.Empty(component.RuntimeMessages(GH_RuntimeMessageLevel.Warning));
+        }
+
+        [Fact]
         public void FlagRegistersAndFillsTheDiagnosticOutputsAndPrintsStepTimes()
         {
             var output = new StringWriter();

@@ -412,7 +412,8 @@ namespace CurveResampling
                     {
                         int idx = endInsertIndex - 1;
                         // The segment index wraps for closed bases and is clamped for open ones,
-                        // so that inserting at the very end or start still picks a real segment.
+                        // so that inserting at the very end or start still picks a real segment
+                        // for the connector's value.
                         if (baseClosed)
                             idx = (idx % segCountNew + segCountNew) % segCountNew;
                         else
@@ -424,8 +425,18 @@ namespace CurveResampling
                         newEntries.Add(vel);
                         newEntries.AddRange(Enumerable.Repeat(0.0, baseKeepSeq.Count + 1));
                         newEntries.Add(vel);
-                        basePress.RemoveAt(idx);
-                        basePress.InsertRange(idx, newEntries);
+                        // Vertices appended after the last one split no listed segment: their
+                        // entries go at the end, without the one after the exit connector.
+                        if (endInsertIndex == baseRingVerts.Count)
+                        {
+                            newEntries.RemoveAt(newEntries.Count - 1);
+                            basePress.AddRange(newEntries);
+                        }
+                        else
+                        {
+                            basePress.RemoveAt(idx);
+                            basePress.InsertRange(idx, newEntries);
+                        }
                     }
                     // Projection parameter remapped to 0..1 across the segment, as if PointAt
                     // measured baseDist from the segment centre over a half-extent. Example:

@@ -241,17 +241,16 @@ namespace CurveResampling {
           curves[curveIndex].K(mappedS);
           curves[curveIndex].a(mappedB);
         }
-        // First() and Last() throw when no curves were built, so at least one merged intersection
-        // must yield a curve.
-        global::a.am.AnnotatedCurve firstCurve = curves.First();
-        global::a.am.AnnotatedCurve lastCurve = curves.Last();
+        // When no curves were built, both are null and neither extension is made.
+        global::a.am.AnnotatedCurve? firstCurve = curves.FirstOrDefault();
+        global::a.am.AnnotatedCurve? lastCurve = curves.LastOrDefault();
 
         global::a.am.AnnotatedCurve? startCurve = null;
-        if (options.il) {
+        if (options.il && firstCurve != null) {
           startCurve = global::a.aR.A(firstCurve);
         }
         global::a.am.AnnotatedCurve? endCurve = null;
-        if (options.iM) {
+        if (options.iM && lastCurve != null) {
           endCurve = global::a.aR.A(source, lastCurve);
           // An empty extension only raises a warning. The check below then skips the merge, and
           // the last curve stays as it was.
