@@ -25,7 +25,7 @@ public partial class MeshUtilities
     /// </summary>
     public static List<double> A(DMesh3 mesh, List<double> heatMap)
     {
-        // Reading: "uniform" is the heat normalized over the map, +1 so ScaleVectorsByWeight never divides by 0.
+        // "Uniform" means the heat normalized over the map, +1 so ScaleVectorsByWeight never divides by 0.
         double min = heatMap.Min();
         double range = heatMap.Max() - min;
 
@@ -38,7 +38,7 @@ public partial class MeshUtilities
     /// </summary>
     public static List<Geometry.WeightSample> B(List<double> values)
     {
-        // Reading: each value sits at the middle of its own range; Ew is one shared weight, the mean.
+        // Each value sits at the middle of its own range; Ew is one shared weight, the mean.
         double mean = values.Count > 0 ? values.Average() : 0;
 
         return values.Select(value => new Geometry.WeightSample { Ew = mean, EW = 0, EX = 2 * value }).ToList();
@@ -95,7 +95,7 @@ public partial class MeshUtilities
     /// </summary>
     public static void A(DMesh3 mesh, int iterations)
     {
-        // Reading: refining is plain Laplacian smoothing, so a closed shell (no boundary) shrinks.
+        // Refining is plain Laplacian smoothing, so a closed shell (no boundary) shrinks.
         Dictionary<int, List<int>> neighbours = new Dictionary<int, List<int>>();
         HashSet<int> boundary = new HashSet<int>();
 
@@ -154,7 +154,7 @@ public partial class MeshUtilities
     /// </summary>
     public static (DMesh3, List<double>) A(DMesh3 first, DMesh3 second)
     {
-        // Reading: both shells in one mesh; the distance to the other shell is the nearest-vertex one.
+        // Both shells go into one mesh; the distance to the other shell is the nearest-vertex one.
         DMesh3 combined = new DMesh3();
         List<double> distances = new List<double>();
 
@@ -208,7 +208,7 @@ public partial class MeshUtilities
     /// <summary>Selects the triangles whose flag equals the given value.</summary>
     public static HashSet<int> A(DMesh3 mesh, Dictionary<int, int> flags, int flag)
     {
-        // Reading: the selection is the triangles carrying the flag; the caller cuts along its border.
+        // The selection is the triangles carrying the flag; the caller cuts along its border.
         return new HashSet<int>(flags.Where(entry => entry.Value == flag && mesh.IsTriangle(entry.Key)).Select(entry => entry.Key));
     }
 }

@@ -38,14 +38,14 @@ public static class PolylineTools
     /// </summary>
     public static int A(DMesh3 mesh)
     {
-        // Reading: larger meshes need more smoothing passes, but slowly, hence the logarithm.
+        // Larger meshes need more smoothing passes, but slowly, hence the logarithm.
         return Math.Max(2, (int)Math.Log2(Math.Max(1, mesh.VertexCount)));
     }
 
     /// <summary>The measure that ranks parts: the total triangle area of the mesh.</summary>
     public static double a(DMesh3 mesh)
     {
-        // Reading: parts are ranked by surface area.
+        // Parts are ranked by surface area.
         double total = 0;
         foreach (int triangleId in mesh.TriangleIndices())
         {
@@ -76,7 +76,7 @@ public static class MeshNormals
     /// </summary>
     public static (List<Vector3d>, List<double>) A(DMesh3 mesh, List<double> heatMap, bool scaleByHeat)
     {
-        // Reading: the flag switches the heat scaling on; the one caller passes true.
+        // The flag switches the heat scaling on; the one caller passes true.
         Vector3d[] sums = new Vector3d[mesh.MaxVertexID];
 
         foreach (int triangleId in mesh.TriangleIndices())

@@ -10,7 +10,7 @@ namespace a
     public static class aH
     {
         /// <summary>
-        /// Plain reading: Item1 is the mesh's vertex positions as they are, in vertex order, and
+        /// Item1 is the mesh's vertex positions as they are, in vertex order, and
         /// Item2 (points left out) is empty; no nudge is needed, since the slicer counts a value
         /// that sits exactly on a level as above it.
         /// </summary>
@@ -252,7 +252,7 @@ namespace a
         }
 
         /// <summary>
-        /// Reading: a straight two-point lead-in, as long as the first segment and in line with
+        /// A straight two-point lead-in, as long as the first segment and in line with
         /// it, ending at the first curve's start; each per-vertex list repeats the first curve's
         /// first value (empty lists stay empty).
         /// </summary>
@@ -278,7 +278,7 @@ namespace a
         }
 
         /// <summary>
-        /// Reading: the rim at the source's highest value (the edges between vertices at the
+        /// The rim at the source's highest value (the edges between vertices at the
         /// maximum value that border a lower triangle), walked from the rim vertex nearest the last
         /// curve's end; empty when there is none. J() has one entry per vertex: the joint segment
         /// and the rim's own segments.
