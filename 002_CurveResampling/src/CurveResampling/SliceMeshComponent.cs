@@ -109,20 +109,14 @@ namespace CurveResampling {
         // The values are scaled by options.iN before resampling, so the resampled points are built
         // from the scaled values.
         source.a(source.j().Select(value => value * options.iN).ToList());
-        List<Vector3d> resampledPoints = new List<Vector3d>();
-        List<Vector3d> remainingPoints = new List<Vector3d>();
-        (resampledPoints, remainingPoints) = global::a.aH.A(source.A(), source.j(), false);
+        (List<Vector3d> resampledPoints, List<Vector3d> remainingPoints) = global::a.aH.A(source.A(), source.j(), false);
         // The resampled points replace the source data before the spatial tree is built. The tree
         // and every later step then work on the resampled mesh.
         source.a(resampledPoints);
         Stopwatch stopwatch = Stopwatch.StartNew();
         DMeshAABBTree3 spatialTree = new DMeshAABBTree3(source.A());
         spatialTree.Build(DMeshAABBTree3.BuildStrategy.TopDownMidpoint, DMeshAABBTree3.ClusterPolicy.Default);
-        (List<global::a.am.e>, List<List<global::a.am.d>>, List<double>, List<Vector3d>) sliceResult = global::a.aR.A(source, options, spatialTree);
-        List<global::a.am.e> sliceCurves = sliceResult.Item1;
-        List<List<global::a.am.d>> sliceGroups = sliceResult.Item2;
-        List<double> sliceParameters = sliceResult.Item3;
-        List<Vector3d> slicePoints = sliceResult.Item4;
+        (List<global::a.am.e> sliceCurves, List<List<global::a.am.d>> sliceGroups, List<double> sliceParameters, List<Vector3d> slicePoints) = global::a.aR.A(source, options, spatialTree);
         stopwatch.Stop();
         if (debug) {
           Rhino.RhinoApp.WriteLine($"{StringTable.GetString72()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.GetString73())}{StringTable.GetString74()}");
@@ -172,13 +166,11 @@ namespace CurveResampling {
           Rhino.RhinoApp.WriteLine($"{StringTable.GetString77()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.GetString73())}{StringTable.GetString74()}");
         }
         stopwatch.Restart();
-        List<global::a.am.F> faces = new List<global::a.am.F>();
-        faces = global::a.aR.a(source, options);
+        List<global::a.am.F> faces = global::a.aR.a(source, options);
         stopwatch.Stop();
         if (debug) {
           Rhino.RhinoApp.WriteLine($"{StringTable.GetString78()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.GetString73())}{StringTable.GetString74()}");
         }
-        var intersectionCurves = new List<global::a.am.e>();
         stopwatch.Restart();
         // Intersections are computed against the pieces, not the unsplit mesh. That way each
         // intersection belongs to one piece.
@@ -195,7 +187,7 @@ namespace CurveResampling {
         }
         // The plain intersection curves come from the unmerged list, while the annotated curves
         // below use the merged list.
-        intersectionCurves = global::a.aR.A(intersections);
+        List<global::a.am.e> intersectionCurves = global::a.aR.A(intersections);
         if (options.iq) {
           intersectionCurves.ForEach(curve => curve.H());
         }
@@ -206,28 +198,21 @@ namespace CurveResampling {
           Rhino.RhinoApp.WriteLine($"{StringTable.GetString81()}{stopwatch.Elapsed.TotalMilliseconds.ToString(StringTable.GetString73())}{StringTable.GetString74()}");
         }
         for (int curveIndex = 0; curveIndex < curves.Count; curveIndex++) {
-          List<double> mappedB = new List<double>();
           // Each source value list is resampled onto the curve's vertices, and only the first item
           // of the result tuple is used.
-          mappedB = global::a.RangeRemapper.B.A(source.A(), source.b(), curves[curveIndex].a(), curves[curveIndex].b()).Item1;
+          List<double> mappedB = global::a.RangeRemapper.B.A(source.A(), source.b(), curves[curveIndex].a(), curves[curveIndex].b()).Item1;
 
-          List<double> mappedR = new List<double>();
-          mappedR = global::a.RangeRemapper.B.A(source.A(), source.r(), curves[curveIndex].a(), curves[curveIndex].b()).Item1;
+          List<double> mappedR = global::a.RangeRemapper.B.A(source.A(), source.r(), curves[curveIndex].a(), curves[curveIndex].b()).Item1;
 
-          List<double> mappedP = new List<double>();
-          mappedP = global::a.RangeRemapper.B.A(source.A(), source.p(), curves[curveIndex].a(), curves[curveIndex].b()).Item1;
+          List<double> mappedP = global::a.RangeRemapper.B.A(source.A(), source.p(), curves[curveIndex].a(), curves[curveIndex].b()).Item1;
 
-          List<double> mappedUpperQ = new List<double>();
-          mappedUpperQ = global::a.RangeRemapper.B.A(source.A(), source.Q(), curves[curveIndex].a(), curves[curveIndex].b()).Item1;
+          List<double> mappedUpperQ = global::a.RangeRemapper.B.A(source.A(), source.Q(), curves[curveIndex].a(), curves[curveIndex].b()).Item1;
 
-          List<double> mappedQ = new List<double>();
-          mappedQ = global::a.RangeRemapper.B.A(source.A(), source.q(), curves[curveIndex].a(), curves[curveIndex].b()).Item1;
+          List<double> mappedQ = global::a.RangeRemapper.B.A(source.A(), source.q(), curves[curveIndex].a(), curves[curveIndex].b()).Item1;
 
-          List<double> mappedUpperR = new List<double>();
-          mappedUpperR = global::a.RangeRemapper.B.A(source.A(), source.R(), curves[curveIndex].a(), curves[curveIndex].b()).Item1;
+          List<double> mappedUpperR = global::a.RangeRemapper.B.A(source.A(), source.R(), curves[curveIndex].a(), curves[curveIndex].b()).Item1;
 
-          List<double> mappedS = new List<double>();
-          mappedS = global::a.RangeRemapper.B.A(source.A(), source.s(), curves[curveIndex].a(), curves[curveIndex].b()).Item1;
+          List<double> mappedS = global::a.RangeRemapper.B.A(source.A(), source.s(), curves[curveIndex].a(), curves[curveIndex].b()).Item1;
 
           // When the source gives no values for this channel, every vertex defaults to 1.0, one
           // entry per curve vertex.
@@ -296,16 +281,14 @@ namespace CurveResampling {
           lastCurve.j().Add(firstL);
           lastCurve.j().AddRange(endCurve.j());
           List<double> slopes = new List<double>();
-          Vector3d up = new Vector3d(0.0, 0.0, 1.0);
           // Slope is 90 minus the angle to +Z. A normal pointing straight up gives 90, a vertical
           // wall gives 0, and a normal pointing straight down gives -90.
           foreach (Vector3d normal in source.J()) {
-            double angle = Vector3d.AngleD(normal, up);
+            double angle = Vector3d.AngleD(normal, Vector3d.AxisZ);
             slopes.Add(90.0 - angle);
           }
 
-          List<double> sourceSlopes = new List<double>();
-          sourceSlopes = global::a.RangeRemapper.a(source.A(), slopes);
+          List<double> sourceSlopes = global::a.RangeRemapper.a(source.A(), slopes);
 
           // The slopes are recomputed along the joined polyline, so the extension gets slopes from
           // the source mesh as well.
@@ -328,7 +311,6 @@ namespace CurveResampling {
         outputCurves.AddRange(curves);
         foreach (global::a.am.AnnotatedCurve curve in outputCurves)
           curve.A(global::a.am.AnnotatedCurve.A.LAP);
-        outputCurves.Select((global::a.am.AnnotatedCurve curve) => new global::a.AnnotatedCurveGoo(curve)).ToList();
 
         sourceTree.Append(new global::a.ax(source), path);
         curveTree.AppendRange(outputCurves.Select((global::a.am.AnnotatedCurve curve) => new global::a.AnnotatedCurveGoo(curve)), path);
@@ -347,7 +329,7 @@ namespace CurveResampling {
 
         if (debug) {
           List<Polyline> slicePolylines = sliceCurves.Select((global::a.am.e curve) => ToPolyline(curve)).ToList();
-          sliceCurveTree.AppendRange(slicePolylines.Select((Polyline polyline) => new GH_Curve((Curve)new PolylineCurve(polyline))), path);
+          sliceCurveTree.AppendRange(slicePolylines.Select((Polyline polyline) => new GH_Curve(new PolylineCurve(polyline))), path);
           List<Mesh> pieceMeshes = pieces.Select((DMesh3 piece) => Bb.A(piece)).ToList();
           pieceMeshTree.AppendRange(pieceMeshes.Select((Mesh mesh) => new GH_Mesh(mesh)), path);
           groupMeshTree.AppendRange(groupMeshes.Select((Mesh mesh) => new GH_Mesh(mesh)), path);
@@ -357,14 +339,14 @@ namespace CurveResampling {
       // Outputs 0 and 1 are always set. They hold every processed source and its curves, branched
       // by source index.
       DA.SetDataList(StringTable.GetString52(), (System.Collections.IEnumerable)sourceTree);
-      DA.SetDataTree(1, (IGH_Structure)curveTree);
+      DA.SetDataTree(1, curveTree);
       if (debug) {
-        DA.SetDataTree(2, (IGH_Structure)faceTree);
-        DA.SetDataTree(3, (IGH_Structure)intersectionCurveTree);
-        DA.SetDataTree(4, (IGH_Structure)pieceMeshTree);
-        DA.SetDataTree(5, (IGH_Structure)sliceCurveTree);
-        DA.SetDataTree(6, (IGH_Structure)groupMeshTree);
-        DA.SetDataTree(7, (IGH_Structure)slicePointTree);
+        DA.SetDataTree(2, faceTree);
+        DA.SetDataTree(3, intersectionCurveTree);
+        DA.SetDataTree(4, pieceMeshTree);
+        DA.SetDataTree(5, sliceCurveTree);
+        DA.SetDataTree(6, groupMeshTree);
+        DA.SetDataTree(7, slicePointTree);
       }
     }
 
