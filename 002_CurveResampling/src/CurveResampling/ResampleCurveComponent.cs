@@ -52,18 +52,15 @@ namespace CurveResampling
 
             DA.GetDataTree<GH_Curve>(StringTable.GetString6(), out GH_Structure<GH_Curve> curveTree);
 
-            GH_Structure<GH_Number> startTree = null;
-            DA.GetDataTree<GH_Number>(StringTable.GetString8(), out startTree);
+            DA.GetDataTree<GH_Number>(StringTable.GetString8(), out GH_Structure<GH_Number> startTree);
             bool hasStartValues = startTree != null && startTree.DataCount > 0;
 
-            GH_Structure<GH_Number> endTree = null;
-            DA.GetDataTree<GH_Number>(StringTable.GetString10(), out endTree);
+            DA.GetDataTree<GH_Number>(StringTable.GetString10(), out GH_Structure<GH_Number> endTree);
 
-            GH_Structure<GH_String> rolesTree = null;
-            DA.GetDataTree<GH_String>(StringTable.GetString12(), out rolesTree);
+            DA.GetDataTree<GH_String>(StringTable.GetString12(), out GH_Structure<GH_String> rolesTree);
 
             // Branches are matched by the first path index only, so deeper path levels are merged.
-            var pathIndices = new System.Collections.Generic.HashSet<int>(inputTree.Paths.Where(path => path.Indices.Length > 0).Select(path => path.Indices[0]));
+            var pathIndices = new HashSet<int>(inputTree.Paths.Where(path => path.Indices.Length > 0).Select(path => path.Indices[0]));
             int pathCount = pathIndices.Count;
 
             // With more than one input path, every curve branch must target an existing input
@@ -89,10 +86,10 @@ namespace CurveResampling
 
             for (int i = 0; i < inputTree.PathCount; ++i)
             {
-                var pathY = inputTree.Paths[i];
-                int pathIndex = pathY.Indices[0];
-                var lY = inputTree.Branches[i];
-                if (lY.Count == 0)
+                var path = inputTree.Paths[i];
+                int pathIndex = path.Indices[0];
+                var branch = inputTree.Branches[i];
+                if (branch.Count == 0)
                     continue;
 
                 var baseList = new List<a.am.AnnotatedCurve>();
@@ -109,7 +106,7 @@ namespace CurveResampling
                 var plyList = new List<List<double>>();
                 var tipList = new List<List<double>>();
 
-                foreach (var item in lY)
+                foreach (var item in branch)
                 {
                     var baseData = (item as a.AnnotatedCurveGoo)?.Value;
                     if (baseData == null)
@@ -264,10 +261,10 @@ namespace CurveResampling
                         return;
                     }
 
-                    List<double> startList = null;
-                    List<double> endList = null;
-                    List<double> ptList = null;
-                    List<double> utList = null;
+                    List<double> roleFront = null;
+                    List<double> roleSide = null;
+                    List<double> rolePly = null;
+                    List<double> roleTip = null;
                     if (roleActiveCurve)
                     {
                         a.am.ValueListParser parser = new a.am.ValueListParser();
@@ -276,22 +273,22 @@ namespace CurveResampling
                             AddRuntimeMessage(GH_RuntimeMessageLevel.Error, err);
                             return;
                         }
-                        startList = parser.a();
-                        endList = parser.B();
-                        ptList = parser.b();
-                        utList = parser.C();
+                        roleFront = parser.a();
+                        roleSide = parser.B();
+                        rolePly = parser.b();
+                        roleTip = parser.C();
                         // A single role entry is broadcast to all vertices so the per-vertex
                         // indexing below stays in range.
-                        if (startList.Count == 1)
+                        if (roleFront.Count == 1)
                         {
-                            startList = Enumerable.Repeat(startList[0], origCount).ToList();
-                            endList = Enumerable.Repeat(endList[0], origCount).ToList();
-                            ptList = Enumerable.Repeat(ptList[0], origCount).ToList();
-                            utList = Enumerable.Repeat(utList[0], origCount).ToList();
+                            roleFront = Enumerable.Repeat(roleFront[0], origCount).ToList();
+                            roleSide = Enumerable.Repeat(roleSide[0], origCount).ToList();
+                            rolePly = Enumerable.Repeat(rolePly[0], origCount).ToList();
+                            roleTip = Enumerable.Repeat(roleTip[0], origCount).ToList();
                         }
-                        else if (startList.Count != origCount)
+                        else if (roleFront.Count != origCount)
                         {
-                            AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString27() + pathIndex + StringTable.GetString28() + branchIndex + StringTable.GetString37() + startList.Count + StringTable.GetString38() + origCount + StringTable.GetString39());
+                            AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString27() + pathIndex + StringTable.GetString28() + branchIndex + StringTable.GetString37() + roleFront.Count + StringTable.GetString38() + origCount + StringTable.GetString39());
                             return;
                         }
                     }
@@ -383,8 +380,8 @@ namespace CurveResampling
                     }
                     var baseTiltFront = baseHasF ? new List<double>(baseData.F()) : null;
                     var baseTiltSide = baseHasF ? new List<double>(baseData.f()) : null;
-                    var baseTip = baseHasF ? new List<double>(baseData.G()) : null;
-                    var baseRoll = baseHasF ? new List<double>(baseData.g()) : null;
+                    var basePly = baseHasF ? new List<double>(baseData.G()) : null;
+                    var baseTip = baseHasF ? new List<double>(baseData.g()) : null;
 
                     var baseCrv = baseCurveList[nearestIndex];
                     var baseHOrig = hOriginalList[nearestIndex];
@@ -492,8 +489,8 @@ namespace CurveResampling
                             int cidx = Math.Min(Math.Max(endInsertIndex - 1, 0), baseTiltFront.Count - 1);
                             startFront = baseTiltFront[cidx];
                             startSide = baseTiltSide[cidx];
-                            startPly = baseTip[cidx];
-                            startTip = baseRoll[cidx];
+                            startPly = basePly[cidx];
+                            startTip = baseTip[cidx];
                         }
                     }
 
@@ -514,8 +511,8 @@ namespace CurveResampling
                     {
                         baseTiltFront.Insert(endInsertIndex, startFront);
                         baseTiltSide.Insert(endInsertIndex, startSide);
-                        baseTip.Insert(endInsertIndex, startPly);
-                        baseRoll.Insert(endInsertIndex, startTip);
+                        basePly.Insert(endInsertIndex, startPly);
+                        baseTip.Insert(endInsertIndex, startTip);
                     }
 
                     int rangeInsertPos = endInsertIndex + 1;
@@ -547,7 +544,9 @@ namespace CurveResampling
                         }
                         // Open polylines visit most vertices twice on the way out and back, so
                         // each vertex carries half the volume.
-                        if (!closed) vertexVol *= 0.5; baseH.Insert(rangeInsertPos, vertexVol);
+                        if (!closed)
+                            vertexVol *= 0.5;
+                        baseH.Insert(rangeInsertPos, vertexVol);
                         if (baseHRef != null)
                         {
                             // The reference height comes from the end input when it is present,
@@ -566,14 +565,14 @@ namespace CurveResampling
                         {
                             // Role values are indexed by the original polyline vertex, so the
                             // return leg of an open polyline repeats the outbound values.
-                            double vFront = roleActiveCurve ? startList[vIndex] : startFront;
-                            double vSide = roleActiveCurve ? endList[vIndex] : startSide;
-                            double vPly = roleActiveCurve ? ptList[vIndex] : startPly;
-                            double vTip = roleActiveCurve ? utList[vIndex] : startTip;
+                            double vFront = roleActiveCurve ? roleFront[vIndex] : startFront;
+                            double vSide = roleActiveCurve ? roleSide[vIndex] : startSide;
+                            double vPly = roleActiveCurve ? rolePly[vIndex] : startPly;
+                            double vTip = roleActiveCurve ? roleTip[vIndex] : startTip;
                             baseTiltFront.Insert(rangeInsertPos, vFront);
                             baseTiltSide.Insert(rangeInsertPos, vSide);
-                            baseTip.Insert(rangeInsertPos, vPly);
-                            baseRoll.Insert(rangeInsertPos, vTip);
+                            basePly.Insert(rangeInsertPos, vPly);
+                            baseTip.Insert(rangeInsertPos, vTip);
                         }
                         rangeInsertPos++;
                     }
@@ -592,8 +591,8 @@ namespace CurveResampling
                     {
                         baseTiltFront.Insert(rangeInsertPos, startFront);
                         baseTiltSide.Insert(rangeInsertPos, startSide);
-                        baseTip.Insert(rangeInsertPos, startPly);
-                        baseRoll.Insert(rangeInsertPos, startTip);
+                        basePly.Insert(rangeInsertPos, startPly);
+                        baseTip.Insert(rangeInsertPos, startTip);
                     }
 
                     // Each splice adds the projection point twice plus every polyline vertex of
@@ -631,8 +630,8 @@ namespace CurveResampling
                     {
                         baseData.d(baseTiltFront);
                         baseData.E(baseTiltSide);
-                        baseData.e(baseTip);
-                        baseData.F(baseRoll);
+                        baseData.e(basePly);
+                        baseData.F(baseTip);
                     }
                 }
 
@@ -640,12 +639,12 @@ namespace CurveResampling
                 // mapped from -90..90 to 0..1.
                 foreach (var prof in baseList)
                 {
-                    var hvals = App.Native.MeshUtilities.GeometryOps.ScorePolylineCurvature(prof.a());
-                    var fcolors = App.Native.MeshUtilities.A(-90.0, 90.0, 0.0, 1.0, hvals.Item1);
+                    var curvature = App.Native.MeshUtilities.GeometryOps.ScorePolylineCurvature(prof.a());
+                    var colours = App.Native.MeshUtilities.A(-90.0, 90.0, 0.0, 1.0, curvature.Item1);
                     prof.i((List<double>)null);
                     prof.J((List<double>)null);
-                    prof.I(fcolors);
-                    result.Append(new a.AnnotatedCurveGoo(prof), pathY);
+                    prof.I(colours);
+                    result.Append(new a.AnnotatedCurveGoo(prof), path);
                 }
             }
             DA.SetDataTree(0, result);
