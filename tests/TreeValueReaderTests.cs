@@ -113,24 +113,24 @@ public class TreeValueReaderTests
     public void SelectItemsWithFallbackTriesExactThenSingleThenPositionalBranch()
     {
         var tree = Numbers((new[] { 0 }, new[] { 1.0 }), (new[] { 5 }, new double[0]), (new[] { 9 }, new[] { 3.0 }));
-        Assert.Equal(new[] { 1.0 }, TreeValueReader.ReadIntegerItems(tree, new GH_Path(0), 2, 3, null, out bool exact));
+        Assert.Equal(new[] { 1.0 }, TreeValueReader.ReadItems(tree, new GH_Path(0), 2, 3, null, out bool exact));
         Assert.True(exact);
         // The empty exact branch falls through to the positional match.
-        Assert.Equal(new[] { 3.0 }, TreeValueReader.ReadIntegerItems(tree, new GH_Path(5), 2, 3, null, out _));
-        Assert.Empty(TreeValueReader.ReadIntegerItems(tree, new GH_Path(5), 2, 4, null, out bool none));
+        Assert.Equal(new[] { 3.0 }, TreeValueReader.ReadItems(tree, new GH_Path(5), 2, 3, null, out _));
+        Assert.Empty(TreeValueReader.ReadItems(tree, new GH_Path(5), 2, 4, null, out bool none));
         Assert.False(none);
         var single = Numbers((new[] { 4 }, new[] { 8.0 }));
-        Assert.Equal(new[] { 8.0 }, TreeValueReader.ReadIntegerItems(single, new GH_Path(1), 0, 3, null, out _));
+        Assert.Equal(new[] { 8.0 }, TreeValueReader.ReadItems(single, new GH_Path(1), 0, 3, null, out _));
     }
 
     [Fact]
-    public void ReadIntegerPathUsesTheExactPathOrTheOnlyBranch()
+    public void ReadPathItemsUsesTheExactPathOrTheOnlyBranch()
     {
         var two = Numbers((new[] { 0 }, new[] { 1.0 }), (new[] { 1 }, new[] { 2.0 }));
-        Assert.Equal(new[] { 2.0 }, TreeValueReader.ReadIntegerPath(two, new GH_Path(1), null, out _));
-        Assert.Empty(TreeValueReader.ReadIntegerPath(two, new GH_Path(2), null, out bool missing));
+        Assert.Equal(new[] { 2.0 }, TreeValueReader.ReadPathItems(two, new GH_Path(1), null, out _));
+        Assert.Empty(TreeValueReader.ReadPathItems(two, new GH_Path(2), null, out bool missing));
         Assert.False(missing);
-        Assert.Equal(new[] { 2.0 }, TreeValueReader.ReadIntegerPath(Numbers((new[] { 1 }, new[] { 2.0 })), new GH_Path(3), null, out bool only));
+        Assert.Equal(new[] { 2.0 }, TreeValueReader.ReadPathItems(Numbers((new[] { 1 }, new[] { 2.0 })), new GH_Path(3), null, out bool only));
         Assert.True(only);
     }
 
@@ -161,18 +161,18 @@ public class TreeValueReaderTests
     }
 
     [Fact]
-    public void ReadNumberWithFallbackPicksTheBranchItsCommentsSay()
+    public void ReadValuesWithFallbackPicksTheBranchItsCommentsSay()
     {
         // One branch with one item per curve: the item at the curve's index.
-        Assert.Equal(new[] { 20.0 }, TreeValueReader.ReadNumberWithFallback(Numbers((new[] { 0 }, new[] { 10.0, 20.0 })), 0, 1, 2, out _));
+        Assert.Equal(new[] { 20.0 }, TreeValueReader.ReadValuesWithFallback(Numbers((new[] { 0 }, new[] { 10.0, 20.0 })), 0, 1, 2, out _));
         // The nested path {branch;index} is taken whole.
         var nested = Numbers((new[] { 0, 1 }, new[] { 5.0, 6.0, 7.0 }), (new[] { 0, 0 }, new[] { 1.0 }));
-        Assert.Equal(new[] { 5.0, 6.0, 7.0 }, TreeValueReader.ReadNumberWithFallback(nested, 0, 1, 2, out _));
+        Assert.Equal(new[] { 5.0, 6.0, 7.0 }, TreeValueReader.ReadValuesWithFallback(nested, 0, 1, 2, out _));
         // The only branch, whatever its path, applies to every curve.
-        Assert.Equal(new[] { 1.0, 2.0, 3.0 }, TreeValueReader.ReadNumberWithFallback(Numbers((new[] { 4 }, new[] { 1.0, 2.0, 3.0 })), 0, 0, 2, out bool active));
+        Assert.Equal(new[] { 1.0, 2.0, 3.0 }, TreeValueReader.ReadValuesWithFallback(Numbers((new[] { 4 }, new[] { 1.0, 2.0, 3.0 })), 0, 0, 2, out bool active));
         Assert.True(active);
         var strings = new GH_Structure<GH_String>();
         strings.AppendRange(new[] { new GH_String("a"), null, new GH_String("b") }, new GH_Path(0));
-        Assert.Equal(new[] { "b" }, TreeValueReader.ReadNumberWithFallback(strings, 0, 1, 2, out _));
+        Assert.Equal(new[] { "b" }, TreeValueReader.ReadValuesWithFallback(strings, 0, 1, 2, out _));
     }
 }

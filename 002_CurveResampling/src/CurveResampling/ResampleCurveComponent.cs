@@ -237,7 +237,7 @@ namespace CurveResampling
                     }
                     // One value applies to every vertex. Otherwise there must be exactly one value
                     // per original polyline vertex.
-                    var startVals = TreeValueReader.ReadNumberWithFallback(startTree, startIndex, branchIndex, curveCount, out bool startActive);
+                    var startVals = TreeValueReader.ReadValuesWithFallback(startTree, startIndex, branchIndex, curveCount, out bool startActive);
                     if (hasStartValues && !startActive)
                     {
                         AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString32());
@@ -248,13 +248,13 @@ namespace CurveResampling
                         AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString27() + pathIndex + StringTable.GetString28() + branchIndex + StringTable.GetString33() + origCount + StringTable.GetString34());
                         return;
                     }
-                    var endVals = TreeValueReader.ReadNumberWithFallback(endTree, endIndex, branchIndex, curveCount, out bool endActive);
+                    var endVals = TreeValueReader.ReadValuesWithFallback(endTree, endIndex, branchIndex, curveCount, out bool endActive);
                     if (endActive && endVals.Count != 1 && endVals.Count != origCount)
                     {
                         AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString27() + pathIndex + StringTable.GetString28() + branchIndex + StringTable.GetString35() + origCount + StringTable.GetString34());
                         return;
                     }
-                    var roleList = TreeValueReader.ReadNumberWithFallback(rolesTree, rolesIndex, branchIndex, curveCount, out bool roleActiveCurve);
+                    var roleList = TreeValueReader.ReadValuesWithFallback(rolesTree, rolesIndex, branchIndex, curveCount, out bool roleActiveCurve);
                     if (roleActiveCurve && roleList.Count != 1 && roleList.Count != origCount)
                     {
                         AddRuntimeMessage(GH_RuntimeMessageLevel.Error, StringTable.GetString27() + pathIndex + StringTable.GetString28() + branchIndex + StringTable.GetString36() + origCount + StringTable.GetString34());

@@ -71,19 +71,19 @@ namespace CurveResampling
             return new List<T>();
         }
 
-        public static List<double> ReadIntegerItems(GH_Structure<GH_Number> structure, GH_Path path, int index, int branchCount, string componentDocKey, out bool isCurrent)
+        public static List<double> ReadItems(GH_Structure<GH_Number> structure, GH_Path path, int index, int branchCount, string componentDocKey, out bool isCurrent)
         {
             return SelectItemsWithFallback(structure, path, index, branchCount, (f => f.Value), out isCurrent);
         }
-        public static List<int> ReadIntegerItems(GH_Structure<GH_Integer> structure, GH_Path path, int index, int branchCount, string componentDocKey, out bool isCurrent)
+        public static List<int> ReadItems(GH_Structure<GH_Integer> structure, GH_Path path, int index, int branchCount, string componentDocKey, out bool isCurrent)
         {
             return SelectItemsWithFallback(structure, path, index, branchCount, (f => f.Value), out isCurrent);
         }
-        public static List<string> ReadIntegerItems(GH_Structure<GH_String> structure, GH_Path path, int index, int branchCount, string componentDocKey, out bool isCurrent)
+        public static List<string> ReadItems(GH_Structure<GH_String> structure, GH_Path path, int index, int branchCount, string componentDocKey, out bool isCurrent)
         {
             return SelectItemsWithFallback(structure, path, index, branchCount, (f => f.Value), out isCurrent);
         }
-        public static List<Rhino.Geometry.Vector3d> ReadIntegerItems(GH_Structure<GH_Vector> structure, GH_Path path, int index, int branchCount, string componentDocKey, out bool isCurrent)
+        public static List<Rhino.Geometry.Vector3d> ReadItems(GH_Structure<GH_Vector> structure, GH_Path path, int index, int branchCount, string componentDocKey, out bool isCurrent)
         {
             return SelectItemsWithFallback(structure, path, index, branchCount, (f => f.Value), out isCurrent);
         }
@@ -91,7 +91,7 @@ namespace CurveResampling
         /// <summary>
         /// 折叠Path到单个树枝
         /// </summary>
-        public static List<double> ReadIntegerPath(GH_Structure<GH_Number> structure, GH_Path path, string documentId, out bool isCurrent)
+        public static List<double> ReadPathItems(GH_Structure<GH_Number> structure, GH_Path path, string documentId, out bool isCurrent)
         {
             // Unlike SelectItemsWithFallback, this collapses to one branch. It uses the exact
             // path, or the only branch when the path is missing, and nothing else.
@@ -132,7 +132,7 @@ namespace CurveResampling
             }
         }
 
-        public static List<Rhino.Geometry.Vector3d> ReadIntegerPath(GH_Structure<GH_Vector> structure, GH_Path path, string documentId, out bool isCurrent)
+        public static List<Rhino.Geometry.Vector3d> ReadPathItems(GH_Structure<GH_Vector> structure, GH_Path path, string documentId, out bool isCurrent)
         {
             isCurrent = false;
 
@@ -167,7 +167,7 @@ namespace CurveResampling
             }
         }
 
-        public static List<string> ReadIntegerPath(GH_Structure<GH_String> structure, GH_Path path, string documentId, out bool isCurrent)
+        public static List<string> ReadPathItems(GH_Structure<GH_String> structure, GH_Path path, string documentId, out bool isCurrent)
         {
             isCurrent = false;
 
@@ -202,7 +202,7 @@ namespace CurveResampling
             }
         }
 
-        public static List<int> ReadIntegerPath(GH_Structure<GH_Integer> structure, GH_Path path, string documentId, out bool isCurrent)
+        public static List<int> ReadPathItems(GH_Structure<GH_Integer> structure, GH_Path path, string documentId, out bool isCurrent)
         {
             isCurrent = false;
 
@@ -286,11 +286,11 @@ namespace CurveResampling
         /// <summary>
         /// 全局计数拿整个库的branch
         /// </summary>
-        public static bool FindSingleBranchIndex<TGoo>(GH_Structure<TGoo> structure, int branchCount, int currBreandCount, out int currIndex) where TGoo : IGH_Goo
+        public static bool FindSingleBranchIndex<TGoo>(GH_Structure<TGoo> structure, int defaultIndex, int pathCount, out int currIndex) where TGoo : IGH_Goo
         {
-            // currIndex starts as branchCount. It is replaced only when currBreandCount is 1 and
+            // currIndex starts as defaultIndex. It is replaced only when pathCount is 1 and
             // all paths share one first index. A null or empty structure still returns true.
-            currIndex = branchCount;
+            currIndex = defaultIndex;
 
             if (structure == null || structure.PathCount == 0)
             {
@@ -298,12 +298,12 @@ namespace CurveResampling
             }
 
             //可能是不重复,数量却对不上
-            //这样设计因为currBreandCount相同时,不要求branch在数据结构中的path[X]和branchCount相同
+            //这样设计因为pathCount相同时,不要求branch在数据结构中的path[X]和defaultIndex相同
             var distinctIndices = structure.Paths.Where(p => p.Indices.Length > 0).Select(p => p.Indices[0]).Distinct().ToList();
 
             // With one current branch, several distinct first indices are ambiguous and the method
             // returns false. Paths with no indices are ignored in this count.
-            if (currBreandCount == 1)
+            if (pathCount == 1)
             {
                 if (distinctIndices.Count > 1)
                 {
@@ -319,7 +319,7 @@ namespace CurveResampling
         }
 
 
-        public static List<double> ReadNumberWithFallback(GH_Structure<GH_Number> structure, int branchIndex, int index, int branchCount, out bool isCurrent)
+        public static List<double> ReadValuesWithFallback(GH_Structure<GH_Number> structure, int branchIndex, int index, int branchCount, out bool isCurrent)
         {
             isCurrent = false;
 
@@ -330,12 +330,12 @@ namespace CurveResampling
 
             // These are the positions of every branch whose first path index equals branchIndex.
             // For example, paths {0;0}, {1;0}, {1;1} with branchIndex 1 give [1, 2].
-            var dic = Enumerable.Range(0, structure.PathCount).Where(f => structure.Paths[f].Indices.Length > 0 && structure.Paths[f].Indices[0] == branchIndex).ToList();
+            var matchingBranches = Enumerable.Range(0, structure.PathCount).Where(f => structure.Paths[f].Indices.Length > 0 && structure.Paths[f].Indices[0] == branchIndex).ToList();
 
             //got
-            if (dic.Count == 1)
+            if (matchingBranches.Count == 1)
             {
-                var gotResult = structure.Branches[dic[0]].Select(f => f.Value).ToList();
+                var gotResult = structure.Branches[matchingBranches[0]].Select(f => f.Value).ToList();
                 // This case is taken only when exactly one branch carries branchIndex and its item
                 // count equals branchCount. The single item at position index is then taken as
                 // this branch's value.
@@ -407,7 +407,7 @@ namespace CurveResampling
             return new List<double>();
         }
 
-        public static List<string> ReadNumberWithFallback(GH_Structure<GH_String> structure, int branchIndex, int index, int branchCount, out bool isCurrent)
+        public static List<string> ReadValuesWithFallback(GH_Structure<GH_String> structure, int branchIndex, int index, int branchCount, out bool isCurrent)
         {
             isCurrent = false;
 
@@ -416,14 +416,14 @@ namespace CurveResampling
                 return new List<string>();
             }
 
-            var dic = Enumerable.Range(0, structure.PathCount).Where(f => structure.Paths[f].Indices.Length > 0 && structure.Paths[f].Indices[0] == branchIndex).ToList();
+            var matchingBranches = Enumerable.Range(0, structure.PathCount).Where(f => structure.Paths[f].Indices.Length > 0 && structure.Paths[f].Indices[0] == branchIndex).ToList();
 
             //got
-            if (dic.Count == 1)
+            if (matchingBranches.Count == 1)
             {
                 // Null goo items are dropped before counting. The comparison with branchCount
                 // therefore counts non-null items only, and index points into the filtered list.
-                var gotResult = structure.Branches[dic[0]].Where(f => f is not null).Select(f => f.Value).ToList();
+                var gotResult = structure.Branches[matchingBranches[0]].Where(f => f is not null).Select(f => f.Value).ToList();
                 if (branchCount > 0 && gotResult.Count == branchCount)
                 {
                     isCurrent = true;
@@ -514,15 +514,15 @@ namespace CurveResampling
             // This list holds one colour per face, indexed by face id, and gray is the default.
             // Later groups overwrite earlier ones, so E() faces are painted first, then e(), then
             // force groups, and the last writer wins on any shared face.
-            List<Color> hhh = Enumerable.Repeat(Color.LightGray, rhinoMesh.Faces.Count).ToList();
+            List<Color> faceColors = Enumerable.Repeat(Color.LightGray, rhinoMesh.Faces.Count).ToList();
             if (solverData.E() != null)
             {
                 foreach (var fixedGroup in solverData.E())
                 {
                     // Out-of-range face ids are skipped silently instead of throwing.
-                    if (fixedGroup >= 0 && fixedGroup < hhh.Count)
+                    if (fixedGroup >= 0 && fixedGroup < faceColors.Count)
                     {
-                        hhh[fixedGroup] = Color.FromArgb(233, 205, 188);
+                        faceColors[fixedGroup] = Color.FromArgb(233, 205, 188);
                     }
                 }
             }
@@ -530,9 +530,9 @@ namespace CurveResampling
             {
                 foreach (var fixedGroup in solverData.e())
                 {
-                    if (fixedGroup >= 0 && fixedGroup < hhh.Count)
+                    if (fixedGroup >= 0 && fixedGroup < faceColors.Count)
                     {
-                        hhh[fixedGroup] = Color.FromArgb(155, 155, 155);
+                        faceColors[fixedGroup] = Color.FromArgb(155, 155, 155);
                     }
                 }
             }
@@ -545,15 +545,15 @@ namespace CurveResampling
                 Color color = colors.TryGetValue(groupId, out Color c) ? c : Color.Black;
                 foreach (var index in forceGroup)
                 {
-                    if (index >= 0 && index < hhh.Count)
+                    if (index >= 0 && index < faceColors.Count)
                     {
-                        hhh[index] = color;
+                        faceColors[index] = color;
                     }
                 }
             }
             // The colour list is built before the mesh call, so it must match the face order of
             // the mesh produced from the same solver data.
-            result.Mesh = Bb.hh.a(solverData, hhh);
+            result.Mesh = Bb.hh.a(solverData, faceColors);
 
             for (int i = 0; i < solverData.W().Count; i++)
             {
