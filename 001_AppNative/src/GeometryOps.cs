@@ -274,16 +274,16 @@ public partial class MeshUtilities
         public static Vector3d ClosestPointOnSegment(Vector3d start, Vector3d end, Vector3d point)
         {
             Vector3d segment = end - start;
-            double length = segment.LengthSquared;
+            double lengthSquared = segment.LengthSquared;
 
             // A degenerate segment would divide by zero, so start is returned as the closest
             // point.
-            if (length == 0)
+            if (lengthSquared == 0)
             {
                 return start;
             }
 
-            double t = Vector3d.Dot(point - start, segment) / length;
+            double t = Vector3d.Dot(point - start, segment) / lengthSquared;
             t = Math.Max(0, Math.Min(1, t));
             return start + t * segment;
         }
@@ -314,15 +314,15 @@ public partial class MeshUtilities
 
             MeshUtilities.A(mesh);
 
-            List<double> allUnifHeatFcatorList = MeshUtilities.A(mesh, allCurvTensorHeatMap);
-            List<Geometry.WeightSample> allMinMax = MeshUtilities.B(allUnifHeatFcatorList);
+            List<double> allUnifHeatFactorList = MeshUtilities.A(mesh, allCurvTensorHeatMap);
+            List<Geometry.WeightSample> allMinMax = MeshUtilities.B(allUnifHeatFactorList);
 
 
             for (int i = 0; i < allVertexNormalsFiltered.Count; i++)
             {
                 // Assumes allMinMax and the factor list hold at least as many entries as there are
                 // normals; a zero factor yields an infinite or NaN coefficient.
-                double extCoef = (allMinMax[i].Ew / allUnifHeatFcatorList[i]);
+                double extCoef = (allMinMax[i].Ew / allUnifHeatFactorList[i]);
                 // Dividing by the current length first makes the result length exactly extCoef; a
                 // zero-length normal gives NaN.
                 Vector3d extZNorm = allVertexNormalsFiltered[i] * (extCoef / allVertexNormalsFiltered[i].Length);
@@ -363,9 +363,7 @@ public partial class MeshUtilities
             double zMax = 80;
             double deltaZMin = -0.38;
             double deltaZMax = 0.38;
-            Vector3d vector3d = new Vector3d(0, 0, 1);
-
-            List<double> allUnifHeatFcatorList = new List<double>();
+            List<double> heatMap = new List<double>();
 
             foreach (Segment3d segment in polyLine.SegmentItr())
             {
@@ -374,12 +372,12 @@ public partial class MeshUtilities
                 // not meaningful.
                 segmentAsVector.Normalize();
 
-                double angle = Vector3d.AngleD(segmentAsVector, vector3d);
+                double angle = Vector3d.AngleD(segmentAsVector, Vector3d.AxisZ);
                 var extAngle = 90 - angle;
-                allUnifHeatFcatorList.Add(extAngle);
+                heatMap.Add(extAngle);
             }
-            MeshUtilities.A(-45, 80, 0, 1, allUnifHeatFcatorList);
-            double badPointCounter = MeshUtilities.c(MeshUtilities.A(zMin, zMax, deltaZMin, deltaZMax, allUnifHeatFcatorList)).Sum();
+            MeshUtilities.A(zMin, zMax, 0, 1, heatMap);
+            double badPointCounter = MeshUtilities.c(MeshUtilities.A(zMin, zMax, deltaZMin, deltaZMax, heatMap)).Sum();
             double allCount = 0;
             double tresholdValue = 0.0003;
             // The allowed bad total scales with vertex count; 1000 vertices allow 0.3.
@@ -391,7 +389,7 @@ public partial class MeshUtilities
             else allCount = 10 * (1 - badPointCounter / tresholdValue + Math.Sin(-Math.PI * badPointCounter / tresholdValue) / Math.PI);
 
 
-            return (allCurvTensorHeatMap: allUnifHeatFcatorList, smoothness: allCount);
+            return (heatMap, smoothness: allCount);
         }
 
         /// <summary>
@@ -405,13 +403,11 @@ public partial class MeshUtilities
             double deltaZMin = -0.38;
             double deltaZMax = 0.38;
 
-            var (baseNormalsOfHeatMappedVertecies, report) = MeshNormals.A(msh, curvTensorHeatMapUniformedToNormals, true);
-            var baseNormalsFiltered = baseNormalsOfHeatMappedVertecies;
-            var baseNormalsFilteredMinMax = a(msh, baseNormalsFiltered).Item2;
-            var allUnifHeatFcatorList = baseNormalsFilteredMinMax;
+            var (heatMappedNormals, report) = MeshNormals.A(msh, curvTensorHeatMapUniformedToNormals, true);
+            var heatMap = a(msh, heatMappedNormals).Item2;
 
-            MeshUtilities.A(-45, 80, 0, 1, allUnifHeatFcatorList);
-            double badPointCounter = MeshUtilities.c(MeshUtilities.A(zMin, zMax, deltaZMin, deltaZMax, allUnifHeatFcatorList)).Sum();
+            MeshUtilities.A(zMin, zMax, 0, 1, heatMap);
+            double badPointCounter = MeshUtilities.c(MeshUtilities.A(zMin, zMax, deltaZMin, deltaZMax, heatMap)).Sum();
 
             double allCount = 0;
 
@@ -424,7 +420,7 @@ public partial class MeshUtilities
             else allCount = 10 * (1 - badPointCounter / tresholdValue + Math.Sin(-Math.PI * badPointCounter / tresholdValue) / Math.PI);
 
 
-            return (allCurvTensorHeatMap: allUnifHeatFcatorList, smoothness: allCount);
+            return (heatMap, smoothness: allCount);
         }
 
 
@@ -440,12 +436,10 @@ public partial class MeshUtilities
             double deltaZMax = 0.38;
 
 
-            var baseNormalsFilteredMinMax = a(msh, baseFilteredNormals);
+            var heatMap = a(msh, baseFilteredNormals).Item1;
 
-            var allUnifHeatFcatorList = baseNormalsFilteredMinMax.Item1;
-
-            MeshUtilities.A(-45, 80, 0, 1, allUnifHeatFcatorList);
-            double badPointCounter = MeshUtilities.c(MeshUtilities.A(zMin, zMax, deltaZMin, deltaZMax, allUnifHeatFcatorList)).Sum();
+            MeshUtilities.A(zMin, zMax, 0, 1, heatMap);
+            double badPointCounter = MeshUtilities.c(MeshUtilities.A(zMin, zMax, deltaZMin, deltaZMax, heatMap)).Sum();
 
             double allCount = 0;
 
@@ -457,7 +451,7 @@ public partial class MeshUtilities
             else allCount = 10 * (1 - badPointCounter / tresholdValue + Math.Sin(-Math.PI * badPointCounter / tresholdValue) / Math.PI);
 
 
-            return (allCurvTensorHeatMap: allUnifHeatFcatorList, smoothness: allCount);
+            return (heatMap, smoothness: allCount);
         }
 
 
@@ -475,8 +469,8 @@ public partial class MeshUtilities
             double max = 0.38;
 
             double extMinMax;
-            double probabyfuncSMC = 0;
-            List<double> allUnifHeatFcatorList = new List<double>();
+            double penaltySum = 0;
+            List<double> heatMap = new List<double>();
 
             // A single repeated coefficient is widened to one entry per value so the per-index
             // lookup below stays in range; the caller's list is modified in place.
@@ -501,20 +495,20 @@ public partial class MeshUtilities
                 // exp(-1/x²) is 0 at x = 0 and rises toward the range edges; at x = 0.38 it is
                 // about 0.001, which sits below the per-value allowance of 0.002.
                 extMinMax = Math.Exp(-1 / Math.Pow(extMinMax, 2));
-                probabyfuncSMC += extMinMax;
+                penaltySum += extMinMax;
 
                 double normedMinMax = (minMax[i] - baseNormalsFilteredMinMax[i].EW) / (baseNormalsFilteredMinMax[i].EX - baseNormalsFilteredMinMax[i].EW);
-                allUnifHeatFcatorList.Add(normedMinMax);
+                heatMap.Add(normedMinMax);
             }
 
             // Allowance is 0.002 per value, so 500 values allow a penalty sum of 1.
             tresholdValue *= minMax.Count;
 
-            if (probabyfuncSMC > tresholdValue) counter = 0;
+            if (penaltySum > tresholdValue) counter = 0;
 
-            else counter = 10 * (1 - probabyfuncSMC / tresholdValue + Math.Sin(-Math.PI * probabyfuncSMC / tresholdValue) / Math.PI);
+            else counter = 10 * (1 - penaltySum / tresholdValue + Math.Sin(-Math.PI * penaltySum / tresholdValue) / Math.PI);
 
-            return (allCurvTensorHeatMap: allUnifHeatFcatorList, smoothness: counter);
+            return (heatMap, smoothness: counter);
 
         }
 
@@ -532,8 +526,8 @@ public partial class MeshUtilities
             double max = 0.38;
 
             double extMinMax;
-            double probabyfuncSMC = 0;
-            List<double> allUnifHeatFcatorList = new List<double>();
+            double penaltySum = 0;
+            List<double> heatMap = new List<double>();
             List<double> coefAsList = new List<double>();
 
             for (int i = 0; i < minMax.Count; i++)
@@ -550,19 +544,19 @@ public partial class MeshUtilities
                 extMinMax = min + ((max - min) / (baseNormalsFilteredMinMax[i].EX - baseNormalsFilteredMinMax[i].EW)) * (minMax[i] - baseNormalsFilteredMinMax[i].EW);
 
                 extMinMax = Math.Exp(-1 / Math.Pow(extMinMax, 2));
-                probabyfuncSMC += extMinMax;
+                penaltySum += extMinMax;
 
                 double normedMinMax = (minMax[i] - baseNormalsFilteredMinMax[i].EW) / (baseNormalsFilteredMinMax[i].EX - baseNormalsFilteredMinMax[i].EW);
-                allUnifHeatFcatorList.Add(normedMinMax);
+                heatMap.Add(normedMinMax);
             }
 
             tresholdValue *= minMax.Count;
 
-            if (probabyfuncSMC > tresholdValue) counter = 0;
+            if (penaltySum > tresholdValue) counter = 0;
 
-            else counter = 10 * (1 - probabyfuncSMC / tresholdValue + Math.Sin(-Math.PI * probabyfuncSMC / tresholdValue) / Math.PI);
+            else counter = 10 * (1 - penaltySum / tresholdValue + Math.Sin(-Math.PI * penaltySum / tresholdValue) / Math.PI);
 
-            return (allCurvTensorHeatMap: allUnifHeatFcatorList, smoothness: counter);
+            return (heatMap, smoothness: counter);
         }
 
 
