@@ -374,8 +374,8 @@ namespace CurveResampling
                     {
                         // Index is clamped into 0..Count-1. For example, index 7 with 5 items
                         // reads item 4, and a negative index reads item 0.
-                        int pathIndex = Math.Max(0, Math.Min(index, result2.Count - 1));
-                        return new List<double> { result2[pathIndex] };
+                        int itemIndex = Math.Max(0, Math.Min(index, result2.Count - 1));
+                        return new List<double> { result2[itemIndex] };
                     }
                     else
                     {
@@ -394,8 +394,8 @@ namespace CurveResampling
                     isCurrent = true;
                     if (branchCount > 0 && result3.Count == branchCount)
                     {
-                        int pathIndex = Math.Max(0, Math.Min(index, result3.Count - 1));
-                        return new List<double> { result3[pathIndex] };
+                        int itemIndex = Math.Max(0, Math.Min(index, result3.Count - 1));
+                        return new List<double> { result3[itemIndex] };
                     }
                     else
                     {
@@ -453,8 +453,8 @@ namespace CurveResampling
                     isCurrent = true;
                     if (branchCount > 0 && result2.Count == branchCount)
                     {
-                        int pathIndex = Math.Max(0, Math.Min(index, result2.Count - 1));
-                        return new List<string> { result2[pathIndex] };
+                        int itemIndex = Math.Max(0, Math.Min(index, result2.Count - 1));
+                        return new List<string> { result2[itemIndex] };
                     }
                     else
                     {
@@ -473,8 +473,8 @@ namespace CurveResampling
                     isCurrent = true;
                     if (branchCount > 0 && result3.Count == branchCount)
                     {
-                        int pathIndex = Math.Max(0, Math.Min(index, result3.Count - 1));
-                        return new List<string> { result3[pathIndex] };
+                        int itemIndex = Math.Max(0, Math.Min(index, result3.Count - 1));
+                        return new List<string> { result3[itemIndex] };
                     }
                     else
                     {
